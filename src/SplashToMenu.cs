@@ -25,6 +25,7 @@ public class SplashToMenu : MonoBehaviour
 	{
 		SoundEffectManager.Instance.PlayEffectsSound();
 		yield return new WaitForSeconds(3);
+		GameConstantsManager.nextScene = "MenuMainScene";
 		Application.LoadLevel("Loading");
 	}
 	

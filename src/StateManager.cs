@@ -1,0 +1,4 @@
+public class StateManager
+{
+	public static GameState state;
+}
