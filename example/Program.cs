@@ -128,10 +128,11 @@ public static class Program
 		Host.Frame();
 
 		var sound = SoundEffectManager.Instance;
+		void ShowSound() => WriteLine("sound button: " + GameObject.Find("but-sound").GetComponent<UISprite>().spriteName + ", music " + sound.musicAudioSource.volume + ", effects " + sound.effectsAudioSource.volume);
 		Click("but-sound");
-		WriteLine("sound button: " + GameObject.Find("but-sound").GetComponent<UISprite>().spriteName + ", music " + sound.musicAudioSource.volume + ", effects " + sound.effectsAudioSource.volume);
+		ShowSound();
 		Click("but-sound");
-		WriteLine("sound button: " + GameObject.Find("but-sound").GetComponent<UISprite>().spriteName + ", music " + sound.musicAudioSource.volume + ", effects " + sound.effectsAudioSource.volume);
+		ShowSound();
 		Click("but-lang-de");
 		WriteLine("language: " + Localization.language);
 		Click("but-settings");

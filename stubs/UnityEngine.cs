@@ -82,7 +82,7 @@ namespace UnityEngine
 				// A copy of a started script starts anew.
 				behaviour.started = false;
 				if (!prefab)
-					Host.Method(behaviour, "Awake")?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
+					Host.Call(behaviour, "Awake");
 			}
 			return component;
 		}
@@ -95,11 +95,7 @@ namespace UnityEngine
 		{
 			var received = false;
 			foreach (var component in components.ToArray())
-			{
-				var method = Host.Method(component, methodName);
-				method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
-				received |= method != null;
-			}
+				received |= Host.Call(component, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
@@ -148,7 +144,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Method(this, methodName).Invoke(this, null));
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-			Host.invokes.Add(new Invocation { owner = this, method = Host.Method(this, methodName), next = Time.time + time, rate = repeatRate });
+			Host.invokes.Add(new Invocation { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
 
 		public static void print(object message) => Debug.Log(message);
 	}
@@ -176,7 +172,7 @@ namespace UnityEngine
 	class Invocation
 	{
 		internal MonoBehaviour owner;
-		internal MethodInfo method;
+		internal string method;
 		internal float next, rate;
 	}
 
@@ -222,6 +218,14 @@ namespace UnityEngine
 			return method;
 		}
 
+		// Calls the script's method of that name, with the value where it takes one; false where it has none.
+		internal static bool Call(Component component, string name, object value = null)
+		{
+			var method = Method(component, name);
+			method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : new[] { value }, null);
+			return method != null;
+		}
+
 		// The key counts as pressed in the next frame.
 		public static void Press(KeyCode key) => pressed.Add(key);
 
@@ -234,16 +238,16 @@ namespace UnityEngine
 			foreach (var behaviour in Behaviours().Where(b => !b.started).ToArray())
 			{
 				behaviour.started = true;
-				Message(behaviour, "Start");
+				Call(behaviour, "Start");
 			}
 			foreach (var behaviour in Behaviours().Where(b => b.started).ToArray())
-				Message(behaviour, "Update");
+				Call(behaviour, "Update");
 			foreach (var invocation in invokes.ToArray())
 			{
 				while (!invocation.owner.destroyed && Time.time >= invocation.next)
 				{
 					invocation.next += invocation.rate;
-					invocation.method.Invoke(invocation.owner, BindingFlags.DoNotWrapExceptions, null, null, null);
+					Call(invocation.owner, invocation.method);
 				}
 			}
 			invokes.RemoveAll(i => i.owner.destroyed);
@@ -260,12 +264,6 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>());
-
-		static void Message(MonoBehaviour behaviour, string name)
-		{
-			if (!behaviour.destroyed)
-				Method(behaviour, name)?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
-		}
 
 		static void Resume(Func<Coroutine, bool> due)
 		{
