@@ -17,9 +17,9 @@ public class NGUIScreenResizer : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		resolutions = Screen.resolutions;
 		float targetaspect = 1.6f;
-		// Aspect comes from the last entry of Screen.resolutions. Example: 1920x1080 gives 1.778,
+		// Aspect comes from the window, whose size the camera rects are fractions of. Example: 1920x1080 gives 1.778,
 		// and 1.778 / 1.6 = 1.111, so the pillarbox width is 0.9 with x 0.05.
-		float windowaspect = (float)resolutions[resolutions.Length-1].width / (float)resolutions[resolutions.Length-1].height;
+		float windowaspect = (float)Screen.width / (float)Screen.height;
 		float scaleheight = windowaspect / targetaspect;
 		Camera[] camArray =  FindObjectsOfType(typeof(Camera)) as Camera[];
 		foreach(Camera camera in camArray)

@@ -37,6 +37,7 @@ public class Rocket : MonoBehaviour {
 		else if (col.gameObject.tag == "Box") {
 			OnExplode();
 			Destroy(col.gameObject);
+			Destroy(gameObject);
 		} else if(col.gameObject.tag != "Player") {
 			OnExplode();
 			Destroy(gameObject);

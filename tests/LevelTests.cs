@@ -65,13 +65,13 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void RocketFliesOnThroughABoxIgnoresThePlayerAndEndsOnAnythingElse()
+	public void RocketEndsOnABoxOrAnythingElseButIgnoresThePlayer()
 	{
 		PlayLevel();
 		Program.Fire(GameObject.Find("box"));
 		Program.Fire(GameObject.Find("hero"));
 		Host.Frame();
-		Assert.Equal((null, 1, 2), (GameObject.Find("box"), Count("explosion(Clone)"), Count("rocket(Clone)")));
+		Assert.Equal((null, 1, 1), (GameObject.Find("box"), Count("explosion(Clone)"), Count("rocket(Clone)")));
 		Host.Frame(2f);
 		Assert.Equal(0, Count("rocket(Clone)"));
 		Program.Fire(new GameObject("wall").AddComponent<Collider2D>().gameObject);

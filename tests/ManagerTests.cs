@@ -100,5 +100,9 @@ public class ManagerTests : GameTest
 		Load("SplashScreen");
 		var rect = Find<Camera>("Camera").rect;
 		Assert.Equal((0.0, 0.109, 1.0, 0.781), (System.Math.Round(rect.x, 3), System.Math.Round(rect.y, 3), System.Math.Round(rect.width, 3), System.Math.Round(rect.height, 3)));
+		// The same window on a display whose largest mode is wider keeps its letterbox.
+		Screen.resolutions = new[] { Screen.resolutions[0], new Resolution { width = 1920, height = 1080 } };
+		Load("SplashScreen");
+		Assert.Equal(rect, Find<Camera>("Camera").rect);
 	}
 }
