@@ -19,7 +19,7 @@ public class NGUIScreenResizer : MonoBehaviour
 		float targetaspect = 1.6f;
 		// Aspect comes from the window, whose size the camera rects are fractions of. Example: 1920x1080 gives 1.778,
 		// and 1.778 / 1.6 = 1.111, so the pillarbox width is 0.9 with x 0.05.
-		float windowaspect = (float)Screen.width / (float)Screen.height;
+		float windowaspect = (float)Screen.width / Screen.height;
 		float scaleheight = windowaspect / targetaspect;
 		Camera[] camArray =  FindObjectsOfType(typeof(Camera)) as Camera[];
 		foreach(Camera camera in camArray)

@@ -57,7 +57,7 @@ public class ScoreManager : MonoBehaviour
 	
 	public void SaveBestScore(int currentScore)
 	{
-		bestScore = GetBestScore();;
+		bestScore = GetBestScore();
 		// Writes only when strictly higher. Equal or lower scores leave the stored value.
 		if(currentScore>bestScore)
 		{

@@ -132,7 +132,7 @@ public class SoundEffectManager : MonoBehaviour
 
 	public void SetEnginePitch(float pitchValue)
 	{
-		engineAudioSource.pitch = pitchValue;;
+		engineAudioSource.pitch = pitchValue;
 	}
 	
 	public void PlayMusicSound()
