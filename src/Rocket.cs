@@ -12,7 +12,7 @@ public class Rocket : MonoBehaviour {
 	// Private Method
 
 	/// <summary>
-	/// Al explosion.
+	/// Spawns the explosion at the rocket, turned at random.
 	/// </summary>
 	private void OnExplode()
 	{

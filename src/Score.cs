@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Score : MonoBehaviour {
 	
-	// Puclic Properties
+	// Public Properties
 	public int score = 0;
 	
 	// Private Properties

@@ -22,9 +22,7 @@ public class UIManagerScripts : MonoBehaviour
 
 	public void GotoNextScene()
 	{
-		string levelToBeLoadedName= Application.loadedLevelName.ToString();
-
-		string[] levelNoString = levelToBeLoadedName.Split('-');
+		string[] levelNoString = Application.loadedLevelName.Split('-');
 
 		// Expects a "Level-N" scene name. Example: "Level-4" gives 4, so the next key is
 		// "Level-5". A name without '-' throws.
@@ -42,7 +40,7 @@ public class UIManagerScripts : MonoBehaviour
 			{ 
 				SoundEffectManager.Instance.PlayButtonsSound(); 
 
-				GameConstantsManager.nextScene = ("Level-"+(levelNoInt+1).ToString()).Trim();
+				GameConstantsManager.nextScene = "Level-"+(levelNoInt+1).ToString();
 				// Goes through the Loading scene, whose SceneLoader loads nextScene.
 				Application.LoadLevel("Loading");
 				
